@@ -222,8 +222,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay._p9b.SetActive(false);
                 GamePlay._p9c.SetActive(true);
             }
-            // Level 11 hands control to car[12], not car[20] as in levels 5 to 9, and shows
-            // parking2a at once instead of after a delay.
+            // Level 11 shows parking2a at once instead of after a delay.
             if(MainMenu.Level ==11)
             {
                 
@@ -237,8 +236,8 @@ public class LevelComplete : MonoBehaviour
                 GamePlay.RCCbike();
                 
                 var camera12 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera12.playerCar = gamemanager.car[12].transform;
-                gamemanager.car[12].GetComponent<BikeControl>().activeControl = true;
+                camera12.playerCar = gamemanager.car[20].transform;
+                gamemanager.car[20].GetComponent<BikeControl>().activeControl = true;
                 parking2a.SetActive(true);
                 
             }
@@ -351,8 +350,7 @@ public class LevelComplete : MonoBehaviour
                 var camera20 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
                 camera20.playerCar = gamemanager.car[27].transform;
                 gamemanager.car[27].GetComponent<BikeControl>().activeControl = true;
-                // Level 15 shows parking2 again here, not parking3.
-                Invoke("Parking2", 2);
+                Invoke("Parking3", 2);
             }
         }
         // Reaching the last point on any level ends it after two seconds.
