@@ -102,10 +102,11 @@ public class Player
         }
         else if (name == "enter" || name == "tip")
         {
-            GameObject found = GameObject.FindGameObjectWithTag(name == "enter" ? arg : "Truck");
+            string tag = name == "enter" ? arg : "Truck";
+            GameObject found = GameObject.FindGameObjectWithTag(tag);
             if (found == null || vehicle == null)
             {
-                Console.WriteLine("no active object tagged " + (name == "enter" ? arg : "Truck"));
+                Console.WriteLine("no active object tagged " + tag);
                 return;
             }
             if (name == "enter")
