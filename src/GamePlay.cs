@@ -153,8 +153,8 @@ public class GamePlay : MonoBehaviour {
 			}
 		}
 		// Counting stops once below zero, e.g. 0.01 minus a 0.02 frame gives -0.01 and the fail is
-		// queued from that frame.
-		if (timer >= 0) {
+		// queued from that frame, or once the level is complete.
+		if (timer >= 0 && !GameComplete.activeSelf) {
 			timer -=  Time.deltaTime;
 			text.text =  timer.ToString ("F0");
 			if (timer <= 0) {
@@ -162,7 +162,8 @@ public class GamePlay : MonoBehaviour {
 			}
 
 		}
-		// Escape toggles the panel and audio but leaves Time.timeScale unchanged, unlike pause().
+		// Escape toggles the panel and audio; unlike pause() it does not freeze time, but like
+		// Resume() it starts time again.
 		if (Input.GetKeyDown(KeyCode.Escape)){
 			isGamePause =   !isGamePause;
 			if (isGamePause){
@@ -174,6 +175,7 @@ public class GamePlay : MonoBehaviour {
 				GamePause.SetActive(false);
 				pauseButton.SetActive(true);
 				AudioListener.pause = false;
+				Time.timeScale = 1;
 			}
 		}
 	}

@@ -95,6 +95,7 @@ public class JobTests : PlayerTest
         Assert.Equal("True", Shown("audio paused", "key escape"));
         Assert.True(Active("GamePause"));
         Assert.Equal("False", Shown("audio paused", "key escape"));
+        Assert.Equal("1", Shown("timeScale", "pause\nkey escape"));
         Assert.Contains("ad: ShowUnityHeyzappAdmobstartapp", Run("pausepanel"));
         Assert.True(Active("GamePause") && !Active("HUD"));
         Assert.Equal("60", Shown("timer", "restart"));
@@ -134,6 +135,8 @@ public class JobTests : PlayerTest
         Assert.Contains("ad: ShowUnityAdmobsatartapp", Run("wait 0.3"));
         Assert.Equal("0", Shown("timeScale"));
         Assert.Equal("3, music: 0", Shown("levels"));
+        Run("key escape\nwait 80");
+        Assert.False(Active("GameFailed"));
     }
 
     [Fact]
