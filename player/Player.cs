@@ -268,7 +268,7 @@ public class Player
 
         manager = new GameObject("GameManger").AddComponent<GameManger>();
         int[] cars = { 0, 1, 2, 4, 7, 8, 11, 13, 14, 15, 17, 18 };
-        int[] bikes = { 3, 12, 16, 20, 21, 22, 23, 24, 25, 26, 27 };
+        int[] bikes = { 3, 16, 20, 21, 22, 23, 24, 25, 26, 27 };
         manager.car = new GameObject[28];
         for (int i = 0; i < manager.car.Length; i++)
         {
