@@ -32,17 +32,17 @@ public class GamePlay : MonoBehaviour {
 	public GameObject Bike1,Bike2,Parking;
 	[SerializeField]
 	private GameObject truck;
-	public static GameObject _sample1, _bike2, _RCCCam, _RCCBike, _RCCBike7, _RCCBike7a, _RCCBike9;
+	public static GameObject _hud, _bikeControls, _RCCCam, _RCCBike, _RCCBike7, _RCCBike7a, _RCCBike9;
 	public static GameObject _RCCBike11, _RCCBike13, _RCCBike13a, _RCCBike13b, _RCCBike15, _RCCBike15a, _RCCBike15b;
-	public static GameObject _b5, _ramp9;
+	public static GameObject _bike2Cont5, _ramp9;
 	public float timer = 100;
 	void Start () {
 
 		Bike1.SetActive (true);
 		Bike2.SetActive (true);
 		Parking.SetActive (true);
-		_sample1 = HUD;
-		_bike2 = BikeControls;
+		_hud = HUD;
+		_bikeControls = BikeControls;
 		_RCCCam = RCCCam;
 		_RCCBike = RCCBike5;
 
@@ -51,7 +51,7 @@ public class GamePlay : MonoBehaviour {
 		_dumbike7 = dumybike7;
 		_ramp9 = ramp9;
 		_ramp11 = ramp11;
-		_b5 = Bike2Cont5;
+		_bike2Cont5 = Bike2Cont5;
 
 		_p5a = Parking5a;
 		_p5b = Parking5b;
@@ -108,19 +108,19 @@ public class GamePlay : MonoBehaviour {
 	}
 
 	public static void Controls() {
-		_sample1.SetActive (false);
-		_bike2.SetActive (true);
-		_b5.SetActive (false);
+		_hud.SetActive (false);
+		_bikeControls.SetActive (true);
+		_bike2Cont5.SetActive (false);
 	}
 	public static void CarCc() {
-		_sample1.SetActive (true);
-		_bike2.SetActive (false);
-		_b5.SetActive (false);
+		_hud.SetActive (true);
+		_bikeControls.SetActive (false);
+		_bike2Cont5.SetActive (false);
 	}
 	public static void NewBikeCC() {
-		_sample1.SetActive (false);
-		_bike2.SetActive (false);
-		_b5.SetActive (true);
+		_hud.SetActive (false);
+		_bikeControls.SetActive (false);
+		_bike2Cont5.SetActive (true);
 	}
 	public static void RCCCar () {
 		_RCCCam.SetActive (true);
