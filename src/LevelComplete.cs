@@ -61,10 +61,9 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[0].GetComponent<RCCCarControllerV2>().canControl = false;
                 gamemanager.car[0].GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
                 gamemanager.car[0].GetComponent<RCCCarControllerV2>().engineRunning = false;
-                var camera1 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
                 // The camera must follow the new car before it gets control, or the player steers
                 // a car that is off screen.
-                camera1.playerCar = gamemanager.car[1].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[1].transform;
                 gamemanager.car[1].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[1].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 // The next parking point appears two seconds later, so it is not hit while the car
@@ -78,8 +77,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[13].GetComponent<RCCCarControllerV2>().canControl = false;
                 gamemanager.car[13].GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
                 gamemanager.car[13].GetComponent<RCCCarControllerV2>().engineRunning = false;
-                var camera2 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera2.playerCar = gamemanager.car[8].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[8].transform;
                 gamemanager.car[8].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[8].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 Invoke("Parking2", 2);
@@ -91,8 +89,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[2].GetComponent<RCCCarControllerV2>().canControl = false;
                 gamemanager.car[2].GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
                 gamemanager.car[2].GetComponent<RCCCarControllerV2>().engineRunning = false;
-                var camera3 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera3.playerCar = gamemanager.car[3].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[3].transform;
                 // FindGameObjectWithTag returns null when no active object has the tag, so this
                 // throws if the bike starts inactive.
                 GameObject.FindGameObjectWithTag("bike").transform.position = gamemanager.bikeObjects[1].transform.position;
@@ -109,8 +106,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[14].GetComponent<RCCCarControllerV2>().canControl = false;
                 gamemanager.car[14].GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
                 gamemanager.car[14].GetComponent<RCCCarControllerV2>().engineRunning = false;
-                var camera4 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera4.playerCar = gamemanager.car[3].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[3].transform;
                 GameObject.FindGameObjectWithTag("bike").transform.position = gamemanager.bikeObjects[2].transform.position;
                 GameObject.FindGameObjectWithTag("bike").GetComponent<BikeControl>().enabled = true;
                 gamemanager.car[3].GetComponent<BikeControl>().activeControl = true;
@@ -123,8 +119,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[7].GetComponent<RCCCarControllerV2>().canControl = false;
                 gamemanager.car[7].GetComponent<RCCCarControllerV2>().runEngineAtAwake = false;
                 gamemanager.car[7].GetComponent<RCCCarControllerV2>().engineRunning = false;
-                var camera5 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera5.playerCar = gamemanager.car[3].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[3].transform;
                 GameObject.FindGameObjectWithTag("bike").transform.position = gamemanager.bikeObjects[6].transform.position;
                 GameObject.FindGameObjectWithTag("bike").GetComponent<BikeControl>().enabled = true;
                 gamemanager.car[3].GetComponent<BikeControl>().activeControl = true;
@@ -141,8 +136,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[15].GetComponent<RCCCarControllerV2>().engineRunning = false;
                 GameObject.FindGameObjectWithTag("bike").transform.position = gamemanager.bikeObjects[7].transform.position;
                 GameObject.FindGameObjectWithTag("bike").GetComponent<BikeControl>().enabled = true;
-                var camera6 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera6.playerCar = gamemanager.car[3].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[3].transform;
                 GamePlay.Controls();
                 gamemanager.car[3].GetComponent<BikeControl>().activeControl = true;
                 GamePlay._p11a.SetActive(false);
@@ -155,8 +149,7 @@ public class LevelComplete : MonoBehaviour
             {
                 gamemanager.car[16].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.NewBikeCC();
-                var camera7 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera7.playerCar = gamemanager.car[21].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[21].transform;
                 gamemanager.car[21].GetComponent<BikeControl>().activeControl = true;
                 Invoke("Parking2", 2);
             }
@@ -164,8 +157,7 @@ public class LevelComplete : MonoBehaviour
             {
                 gamemanager.car[24].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.NewBikeCC();
-                var camera8 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera8.playerCar = gamemanager.car[25].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[25].transform;
                 gamemanager.car[25].GetComponent<BikeControl>().activeControl = true;
                 Invoke("Parking2", 2);
             }
@@ -191,8 +183,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay.RCCbike();
                 GamePlay.NewBikeCC();
                 GameObject.FindGameObjectWithTag("NewBike").transform.position = gamemanager.bikeObjects[1].transform.position;
-                var camera9 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera9.playerCar = gamemanager.car[20].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[20].transform;
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = true;
                 GamePlay._p5b.SetActive(false);
                 GamePlay._p5c.SetActive(true);
@@ -204,8 +195,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay.RCCbike();
                 GamePlay.NewBikeCC();
                 GameObject.FindGameObjectWithTag("NewBike").transform.position = gamemanager.bikeObjects[3].transform.position;
-                var camera10 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera10.playerCar = gamemanager.car[20].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[20].transform;
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = true;
                 GamePlay._p7b.SetActive(false);
                 GamePlay._p7c.SetActive(true);
@@ -215,8 +205,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[3].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.RCCbike();
                 GameObject.FindGameObjectWithTag("NewBike").transform.position = gamemanager.bikeObjects[5].transform.position;
-                var camera11 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera11.playerCar = gamemanager.car[20].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[20].transform;
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = true;
                 GamePlay.NewBikeCC();
                 GamePlay._p9b.SetActive(false);
@@ -235,8 +224,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay.NewBikeCC();
                 GamePlay.RCCbike();
                 
-                var camera12 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera12.playerCar = gamemanager.car[20].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[20].transform;
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = true;
                 parking2a.SetActive(true);
                 
@@ -245,8 +233,7 @@ public class LevelComplete : MonoBehaviour
             {
                 gamemanager.car[21].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.NewBikeCC();
-                var camera13 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera13.playerCar = gamemanager.car[22].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[22].transform;
                 gamemanager.car[22].GetComponent<BikeControl>().activeControl = true;
                 // The reveal is delayed two seconds, as on the first parking point.
                 Invoke("Parking2a", 2);
@@ -255,8 +242,7 @@ public class LevelComplete : MonoBehaviour
             {
                 gamemanager.car[25].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.NewBikeCC();
-                var camera14 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera14.playerCar = gamemanager.car[26].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[26].transform;
                 gamemanager.car[26].GetComponent<BikeControl>().activeControl = true;
                 Invoke("Parking2a", 2);
             }
@@ -271,8 +257,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay.RCCCar();
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = false;
                 gamemanager.car[20].GetComponent<BikeControl>().enabled = false;
-                var camera15 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera15.playerCar = gamemanager.car[4].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[4].transform;
                 GamePlay.CarCc();
                 gamemanager.car[4].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[4].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
@@ -289,8 +274,7 @@ public class LevelComplete : MonoBehaviour
                 GamePlay._dumbike7.SetActive(false);
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.RCCCar();
-                var camera16 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera16.playerCar = gamemanager.car[11].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[11].transform;
                 GamePlay.CarCc();
                 gamemanager.car[11].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[11].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
@@ -305,8 +289,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.RCCCar();
                 GamePlay.CarCc();
-                var camera17 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera17.playerCar = gamemanager.car[17].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[17].transform;
                 gamemanager.car[17].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 gamemanager.car[17].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[17].GetComponent<RCCCarControllerV2>().runEngineAtAwake = true;
@@ -327,8 +310,7 @@ public class LevelComplete : MonoBehaviour
                 gamemanager.car[20].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.CarCc();
                 GamePlay.RCCCar();
-                var camera18 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera18.playerCar = gamemanager.car[18].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[18].transform;
                 gamemanager.car[18].GetComponent<RCCCarControllerV2>().KillOrStartEngine();
                 gamemanager.car[18].GetComponent<RCCCarControllerV2>().canControl = true;
                 gamemanager.car[18].GetComponent<RCCCarControllerV2>().runEngineAtAwake = true;
@@ -337,8 +319,7 @@ public class LevelComplete : MonoBehaviour
             if(MainMenu.Level==13)
             {
                 gamemanager.car[22].GetComponent<BikeControl>().activeControl = false;
-                var camera19 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera19.playerCar = gamemanager.car[23].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[23].transform;
                 GamePlay.NewBikeCC();
                 gamemanager.car[23].GetComponent<BikeControl>().activeControl = true;
                 Invoke("Parking3", 2);
@@ -347,8 +328,7 @@ public class LevelComplete : MonoBehaviour
             {
                 gamemanager.car[26].GetComponent<BikeControl>().activeControl = false;
                 GamePlay.NewBikeCC();
-                var camera20 = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>();
-                camera20.playerCar = gamemanager.car[27].transform;
+                GameObject.FindGameObjectWithTag("MainCamera").GetComponent<RCCCarCamera>().playerCar = gamemanager.car[27].transform;
                 gamemanager.car[27].GetComponent<BikeControl>().activeControl = true;
                 Invoke("Parking3", 2);
             }
