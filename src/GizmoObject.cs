@@ -12,8 +12,7 @@ public class GizmoObject : MonoBehaviour
 		Vector3 direction = transform.TransformDirection(Vector3.forward) * 0.5f;
 		Gizmos.DrawRay(transform.position, direction);
 		// The cube is scaled by GSize twice, so GSize 2 draws a cube 4 units wide.
-		Matrix4x4 temp = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one *GSize);
-		Gizmos.matrix = temp;
+		Gizmos.matrix = Matrix4x4.TRS(transform.position, transform.rotation, Vector3.one *GSize);
 		Gizmos.DrawCube(Vector3.zero, Vector3.one * GSize);
 	}
 }
