@@ -257,7 +257,7 @@ public class GamePlay : MonoBehaviour {
 	public void ControlSwitch ()
 	{
 		// Cycles the scheme: none to steering, steering to tilt, tilt back to none.
-		if (CGlobals.isTilt == true || CGlobals.isTilt == true) {   
+		if (CGlobals.isTilt == true) {   
 			CGlobals.isStaring=false;
 			CGlobals.isTilt = false;
 		} else if (CGlobals.isStaring == false) {
