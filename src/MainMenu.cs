@@ -40,7 +40,7 @@ public class MainMenu : MonoBehaviour
             MenuPenal.SetActive(false);
         }
         // In "music" 0 means on, so a player with no saved setting starts with sound on.
-        IsMusicOn = PlayerPrefs.GetInt("music") == 0 ? true : false;
+        IsMusicOn = PlayerPrefs.GetInt("music") == 0;
         if (IsMusicOn)
         {
             musicOn.SetActive(true);
